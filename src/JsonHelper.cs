@@ -1,0 +1,19 @@
+using Newtonsoft.Json;
+
+namespace UrlSubmit
+{
+    public class JsonHelper
+    {
+        public static T FromJsonString<T>(string content)
+        {
+            return JsonConvert.DeserializeObject<T>(content);
+        }
+
+        public static string ToJson<T>(T data, bool formatting=false)
+        {
+            var formatStyle = formatting == true ? Formatting.Indented : Formatting.None;
+            var str = JsonConvert.SerializeObject(data, formatStyle);
+            return str;
+        }
+    }
+}

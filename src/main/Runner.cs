@@ -1,0 +1,312 @@
+using Newtonsoft.Json;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+
+namespace UrlSubmit
+{  
+    public class Runner  
+    {
+      
+        private Dictionary<string, UrlTask> _dictFix;
+        private Dictionary<string, UrlTask> _dictInterval;
+        private Dictionary<string, UrlTask> _dictFix2;
+        private Dictionary<string, UrlTask> _dictInterval2;
+        private object _lockObj;
+        private string _fileName;
+
+        //构造函数（开始）************************************************
+        public Runner()
+        {
+            this._dictFix = new Dictionary<string, UrlTask>();
+            this._dictInterval = new Dictionary<string, UrlTask>();
+            this._dictFix2 = new Dictionary<string, UrlTask>();
+            this._dictInterval2 = new Dictionary<string, UrlTask>();
+            this._lockObj = new object();
+            this._fileName = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "data.json");
+            this.LoadFromFile();
+        }
+        private void LoadFromFile()
+        {
+            try
+            {
+                string json = FileHelper.ReadText(this._fileName, null);
+                if (!string.IsNullOrEmpty(json))
+                {
+                    List<UrlTask> list = JsonHelper.FromJsonString<List<UrlTask>>(json);
+                    this._dictFix = (from x in list
+                                     where x.FixTime != null
+                                     select x).ToDictionary((UrlTask y) => y.Url);
+                    this._dictInterval = (from x in list
+                                          where x.FixTime == null
+                                          select x).ToDictionary((UrlTask x) => x.Url);
+                }
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(e);
+            }           
+        }
+        //构造函数（结束）************************************************
+
+
+        //添加任务
+        public void AddTask(UrlTask task)
+        {
+            string url = task.Url;
+            lock (this._lockObj)
+            {
+                if (task.FixTime != null)
+                {
+                    if (this._dictFix.ContainsKey(url))
+                    {                        
+                        this._dictFix[url].FixTime = task.FixTime;
+                    }
+                    else
+                    {
+                        this._dictFix[url] = task;
+                    }
+                }
+                else if (this._dictInterval.ContainsKey(url))
+                {                   
+                    this._dictInterval[url].Interval = task.Interval;
+                    this._dictInterval[url].LoopCount = task.LoopCount;
+                }
+                else
+                {
+                    this._dictInterval[url] = task;
+                }
+            }
+        }
+        //删除任务
+        public void DeleteTask(UrlTask task)
+        {
+            lock (this._lockObj)
+            {
+                if (this._dictInterval.ContainsKey(task.Url))
+                {
+                    this._dictInterval.Remove(task.Url);
+                    return;
+                }
+                if (this._dictFix.ContainsKey(task.Url))
+                {
+                    this._dictFix.Remove(task.Url);
+                }
+            }
+        }
+        //开始
+        public void Start()
+        {
+            new Thread(new ThreadStart(this.ThdFix))
+            {
+                IsBackground = true
+            }.Start();
+            new Thread(new ThreadStart(this.ThdInterval))
+            {
+                IsBackground = true
+            }.Start();
+            
+        }
+        //保存
+        public void Save()
+        {
+            List<UrlTask> list;
+            List<UrlTask> list2;
+            lock (this._lockObj)
+            {
+                list = this._dictFix.Values.ToList<UrlTask>();
+                list2 = this._dictInterval.Values.ToList<UrlTask>();
+            }
+            list.AddRange(list2);
+            string text = JsonHelper.ToJson(list, false);
+            FileHelper.WriteText(this._fileName, text, null);
+        }
+        public List<UrlTask> GetAllTask()
+        {
+            List<UrlTask> list;
+            List<UrlTask> list2;
+            lock (this._lockObj)
+            {
+                list = this._dictFix.Values.ToList<UrlTask>();
+                list2 = this._dictInterval.Values.ToList<UrlTask>();
+            }
+            list.AddRange(list2);
+            return list;
+        }
+        public event EventHandler<UrlTaskEventArgs> Progress;
+        //Thd:thread(线程)
+        //定时刷新区域
+        private void ThdFix()
+        {
+            while (true)
+            {
+                List<UrlTask> list;
+                lock (this._lockObj)
+                {
+                    list = this._dictFix.Values.ToList<UrlTask>().OrderBy((UrlTask x) => x.FixTime).ToList<UrlTask>();
+                }
+                for (int i = 0; i < list.Count; i++)
+                {
+                    UrlTask task = list[i];
+                    if (task.FixTime != null)
+                    {                        
+                        DateTime value = task.FixTime.Value;
+                        DateTime now = DateTime.Now;
+                        value = new DateTime(now.Year, now.Month, now.Day, value.Hour, value.Minute, now.Second);     
+                        if ((value <= now) && (task.LastRunTime.Day!=now.Day))
+                        {
+                            string error;
+                            bool flag = this.GetUrl(task.Url, out error);
+                            task.RunTimes++;
+                            task.SuccessTimes += (flag ? 1 : 0);
+                            task.LastRunTime = DateTime.Now;
+                            task.LastResult = flag;
+                            task.LastErrorInfo = error;                            
+                            EventHandler<UrlTaskEventArgs> progress = this.Progress;
+                            if (progress != null)
+                            {
+                                progress(this, new UrlTaskEventArgs(task));
+                            }
+                        }
+                    }
+                }
+                Thread.Sleep(15);
+            }
+        }
+        //定时收录
+        private void ThdFix2()
+        {
+            while (true)
+            {
+                List<UrlTask> list;
+                lock (this._lockObj)
+                {
+                    list = this._dictFix2.Values.ToList<UrlTask>().OrderBy((UrlTask x) => x.FixTime).ToList<UrlTask>();
+                }
+                for (int i = 0; i < list.Count; i++)
+                {
+                    UrlTask task = list[i];
+                    if (task.FixTime != null)
+                    {
+                        DateTime value = task.FixTime.Value;
+                        DateTime now = DateTime.Now;
+                        value = new DateTime(now.Year, now.Month, now.Day, value.Hour, value.Minute, now.Second);
+                        if ((value >= now) && (task.LastRunTime.Day != now.Day))
+                        {
+                            string error;
+                            bool flag = this.GetUrl(task.Url, out error);
+                            task.RunTimes++;
+                            task.SuccessTimes += (flag ? 1 : 0);
+                            task.LastRunTime = DateTime.Now;
+                            task.LastResult = flag;
+                            task.LastErrorInfo = error;
+                            EventHandler<UrlTaskEventArgs> progress = this.Progress;
+                            if (progress != null)
+                            {
+                                progress(this, new UrlTaskEventArgs(task));
+                            }
+                        }
+                    }
+                }
+                Thread.Sleep(15);
+            }
+        }
+
+        //间隔刷新区域
+        private void ThdInterval()
+        {
+            while (true)
+            {
+                List<UrlTask> list;
+                lock (this._lockObj)
+                {
+                    list = this._dictInterval.Values.ToList<UrlTask>().OrderBy((UrlTask x) => x.Interval).ToList<UrlTask>();
+                }
+                for (int i = 0; i < list.Count; i++)
+                {
+                    UrlTask task = list[i];
+                    if (task.LoopCount <= 0 || task.RunTimes < task.LoopCount)
+                    {
+                        if ((DateTime.Now - task.LastRunTime).TotalMinutes >= (double)task.Interval)
+                        {
+                            string error;
+                            bool flag = this.GetUrl(task.Url, out error);
+                            task.RunTimes++;
+                            task.SuccessTimes += (flag ? 1 : 0);
+                            task.LastRunTime = DateTime.Now;
+                            task.LastResult = flag;
+                            task.LastErrorInfo = error;
+                            EventHandler<UrlTaskEventArgs> progress = this.Progress;
+                            if (progress != null)
+                            {
+                                progress(this, new UrlTaskEventArgs(task));
+                            }
+                        }
+                    }
+                }
+                Thread.Sleep(15);
+            }
+        }
+        //间隔收录
+        private void ThdInterval2()
+        {
+            while (true)
+            {
+                List<UrlTask> list;
+                lock (this._lockObj)
+                {
+                    list = this._dictInterval2.Values.ToList<UrlTask>().OrderBy((UrlTask x) => x.Interval).ToList<UrlTask>();
+                }
+                for (int i = 0; i < list.Count; i++)
+                {
+                    UrlTask task = list[i];
+                    if ((DateTime.Now - task.LastRunTime).TotalMinutes >= (double)task.Interval)
+                    {
+                        string error;
+                        bool flag = this.GetUrl(task.Url, out error);
+                        task.RunTimes++;
+                        task.SuccessTimes += (flag ? 1 : 0);
+                        task.LastRunTime = DateTime.Now;
+                        task.LastResult = flag;
+                        task.LastErrorInfo = error;
+                        EventHandler<UrlTaskEventArgs> progress = this.Progress;
+                        if (progress != null)
+                        {
+                            progress(this, new UrlTaskEventArgs(task));
+                        }
+                    }
+                }
+                Thread.Sleep(15);
+            }
+        }
+        //获取数据
+        private bool GetUrl(string url, out string error)
+        {
+            error = null;
+            try
+            {
+                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
+                request.Timeout = 60000;
+                request.ReadWriteTimeout = 60000;
+                request.Method = "GET";
+                request.KeepAlive = true;
+                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+                StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.Default);
+                string text = reader.ReadToEnd();
+                response.Close();
+                return true;
+            }
+            catch (Exception e)
+            {
+                error = e.Message;
+                Console.WriteLine(e);
+            }
+            return false;
+        }
+    }
+}
