@@ -158,7 +158,7 @@ namespace UrlSubmit
                         DateTime value = task.FixTime.Value;
                         DateTime now = DateTime.Now;
                         value = new DateTime(now.Year, now.Month, now.Day, value.Hour, value.Minute, now.Second);     
-                        if ((value <= now) && (task.LastRunTime.Day!=now.Day))
+                        if ((value <= now) && (task.LastRunTime.Date != now.Date))
                         {
                             string error;
                             bool flag = this.GetUrl(task.Url, out error);
