@@ -31,7 +31,7 @@ namespace UrlSubmit
             if (ecd == null)
                 ecd = Encoding.UTF8;
 
-            Directory.CreateDirectory(Path.GetDirectoryName(fileName));
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(fileName)));
             using (var sw = new StreamWriter(fileName, false, ecd))
             {
                 sw.Write(content);
@@ -43,7 +43,7 @@ namespace UrlSubmit
             if (ecd == null)
                 ecd = Encoding.UTF8;
 
-            Directory.CreateDirectory(Path.GetDirectoryName(fileName));
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(fileName)));
             using (var sw = new StreamWriter(fileName, true, ecd))
             {
                 sw.Write(content);
@@ -52,8 +52,8 @@ namespace UrlSubmit
 
         public static void WriteBytes(string fileName, byte[] buf, int startIndex = 0, int count = 0)
         {
-            count = count == 0 ? buf.Length : count;
-            Directory.CreateDirectory(Path.GetDirectoryName(fileName));
+            count = count == 0 ? buf.Length - startIndex : count;
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(fileName)));
             using (var sw = new FileStream(fileName,FileMode.Create,FileAccess.Write,FileShare.None))
             {
                 sw.Write(buf, startIndex, count);

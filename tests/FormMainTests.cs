@@ -154,6 +154,19 @@ namespace UrlSubmit.Tests
             Assert.Equal(7, tasks[this._base + "s"].Interval);
             Assert.Equal("00:00", tasks[this._base + "t"].FixTime.Value.ToString("HH:mm"));
             Assert.All(tasks.Values, t => Assert.Equal(new[] { 1, 1 }, new[] { t.RunTimes, t.SuccessTimes }));
+
+            // 不带目录的文件名写到当前目录
+            var cwd = Directory.GetCurrentDirectory();
+            Directory.SetCurrentDirectory(Path.GetDirectoryName(DataFile));
+            try
+            {
+                FileHelper.WriteText("data.json", "[]");
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(cwd);
+            }
+            Assert.Equal("[]", File.ReadAllText(DataFile));
         }
 
         private void Serve()
