@@ -1,4 +1,3 @@
-using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -35,16 +34,16 @@ namespace UrlSubmit
         {
             try
             {
-                string json = FileHelper.ReadText(this._fileName, null);
+                string json = FileHelper.ReadText(this._fileName);
                 if (!string.IsNullOrEmpty(json))
                 {
                     List<UrlTask> list = JsonHelper.FromJsonString<List<UrlTask>>(json);
                     this._dictFix = (from x in list
                                      where x.FixTime != null
-                                     select x).ToDictionary((UrlTask y) => y.Url);
+                                     select x).ToDictionary(x => x.Url);
                     this._dictInterval = (from x in list
                                           where x.FixTime == null
-                                          select x).ToDictionary((UrlTask x) => x.Url);
+                                          select x).ToDictionary(x => x.Url);
                 }
             }
             catch (Exception e)
@@ -102,11 +101,11 @@ namespace UrlSubmit
         //开始
         public void Start()
         {
-            new Thread(new ThreadStart(this.ThdFix))
+            new Thread(this.ThdFix)
             {
                 IsBackground = true
             }.Start();
-            new Thread(new ThreadStart(this.ThdInterval))
+            new Thread(this.ThdInterval)
             {
                 IsBackground = true
             }.Start();
@@ -119,12 +118,12 @@ namespace UrlSubmit
             List<UrlTask> list2;
             lock (this._lockObj)
             {
-                list = this._dictFix.Values.ToList<UrlTask>();
-                list2 = this._dictInterval.Values.ToList<UrlTask>();
+                list = this._dictFix.Values.ToList();
+                list2 = this._dictInterval.Values.ToList();
             }
             list.AddRange(list2);
-            string text = JsonHelper.ToJson(list, false);
-            FileHelper.WriteText(this._fileName, text, null);
+            string text = JsonHelper.ToJson(list);
+            FileHelper.WriteText(this._fileName, text);
         }
         public List<UrlTask> GetAllTask()
         {
@@ -132,8 +131,8 @@ namespace UrlSubmit
             List<UrlTask> list2;
             lock (this._lockObj)
             {
-                list = this._dictFix.Values.ToList<UrlTask>();
-                list2 = this._dictInterval.Values.ToList<UrlTask>();
+                list = this._dictFix.Values.ToList();
+                list2 = this._dictInterval.Values.ToList();
             }
             list.AddRange(list2);
             return list;
@@ -148,7 +147,7 @@ namespace UrlSubmit
                 List<UrlTask> list;
                 lock (this._lockObj)
                 {
-                    list = this._dictFix.Values.ToList<UrlTask>().OrderBy((UrlTask x) => x.FixTime).ToList<UrlTask>();
+                    list = this._dictFix.Values.OrderBy(x => x.FixTime).ToList();
                 }
                 for (int i = 0; i < list.Count; i++)
                 {
@@ -167,11 +166,7 @@ namespace UrlSubmit
                             task.LastRunTime = DateTime.Now;
                             task.LastResult = flag;
                             task.LastErrorInfo = error;                            
-                            EventHandler<UrlTaskEventArgs> progress = this.Progress;
-                            if (progress != null)
-                            {
-                                progress(this, new UrlTaskEventArgs(task));
-                            }
+                            this.Progress?.Invoke(this, new UrlTaskEventArgs(task));
                         }
                     }
                 }
@@ -186,7 +181,7 @@ namespace UrlSubmit
                 List<UrlTask> list;
                 lock (this._lockObj)
                 {
-                    list = this._dictFix2.Values.ToList<UrlTask>().OrderBy((UrlTask x) => x.FixTime).ToList<UrlTask>();
+                    list = this._dictFix2.Values.OrderBy(x => x.FixTime).ToList();
                 }
                 for (int i = 0; i < list.Count; i++)
                 {
@@ -205,11 +200,7 @@ namespace UrlSubmit
                             task.LastRunTime = DateTime.Now;
                             task.LastResult = flag;
                             task.LastErrorInfo = error;
-                            EventHandler<UrlTaskEventArgs> progress = this.Progress;
-                            if (progress != null)
-                            {
-                                progress(this, new UrlTaskEventArgs(task));
-                            }
+                            this.Progress?.Invoke(this, new UrlTaskEventArgs(task));
                         }
                     }
                 }
@@ -225,14 +216,14 @@ namespace UrlSubmit
                 List<UrlTask> list;
                 lock (this._lockObj)
                 {
-                    list = this._dictInterval.Values.ToList<UrlTask>().OrderBy((UrlTask x) => x.Interval).ToList<UrlTask>();
+                    list = this._dictInterval.Values.OrderBy(x => x.Interval).ToList();
                 }
                 for (int i = 0; i < list.Count; i++)
                 {
                     UrlTask task = list[i];
                     if (task.LoopCount <= 0 || task.RunTimes < task.LoopCount)
                     {
-                        if ((DateTime.Now - task.LastRunTime).TotalMinutes >= (double)task.Interval)
+                        if ((DateTime.Now - task.LastRunTime).TotalMinutes >= task.Interval)
                         {
                             string error;
                             bool flag = this.GetUrl(task.Url, out error);
@@ -241,11 +232,7 @@ namespace UrlSubmit
                             task.LastRunTime = DateTime.Now;
                             task.LastResult = flag;
                             task.LastErrorInfo = error;
-                            EventHandler<UrlTaskEventArgs> progress = this.Progress;
-                            if (progress != null)
-                            {
-                                progress(this, new UrlTaskEventArgs(task));
-                            }
+                            this.Progress?.Invoke(this, new UrlTaskEventArgs(task));
                         }
                     }
                 }
@@ -260,12 +247,12 @@ namespace UrlSubmit
                 List<UrlTask> list;
                 lock (this._lockObj)
                 {
-                    list = this._dictInterval2.Values.ToList<UrlTask>().OrderBy((UrlTask x) => x.Interval).ToList<UrlTask>();
+                    list = this._dictInterval2.Values.OrderBy(x => x.Interval).ToList();
                 }
                 for (int i = 0; i < list.Count; i++)
                 {
                     UrlTask task = list[i];
-                    if ((DateTime.Now - task.LastRunTime).TotalMinutes >= (double)task.Interval)
+                    if ((DateTime.Now - task.LastRunTime).TotalMinutes >= task.Interval)
                     {
                         string error;
                         bool flag = this.GetUrl(task.Url, out error);
@@ -274,11 +261,7 @@ namespace UrlSubmit
                         task.LastRunTime = DateTime.Now;
                         task.LastResult = flag;
                         task.LastErrorInfo = error;
-                        EventHandler<UrlTaskEventArgs> progress = this.Progress;
-                        if (progress != null)
-                        {
-                            progress(this, new UrlTaskEventArgs(task));
-                        }
+                        this.Progress?.Invoke(this, new UrlTaskEventArgs(task));
                     }
                 }
                 Thread.Sleep(15);
@@ -297,7 +280,7 @@ namespace UrlSubmit
                 request.KeepAlive = true;
                 HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                 StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.Default);
-                string text = reader.ReadToEnd();
+                reader.ReadToEnd();
                 response.Close();
                 return true;
             }
