@@ -115,26 +115,26 @@ namespace UrlSubmit
         public void Save()
         {
             List<UrlTask> list;
-            List<UrlTask> list2;
+            List<UrlTask> intervalList;
             lock (this._lockObj)
             {
                 list = this._dictFix.Values.ToList();
-                list2 = this._dictInterval.Values.ToList();
+                intervalList = this._dictInterval.Values.ToList();
             }
-            list.AddRange(list2);
-            string text = JsonHelper.ToJson(list);
-            FileHelper.WriteText(this._fileName, text);
+            list.AddRange(intervalList);
+            string json = JsonHelper.ToJson(list);
+            FileHelper.WriteText(this._fileName, json);
         }
         public List<UrlTask> GetAllTask()
         {
             List<UrlTask> list;
-            List<UrlTask> list2;
+            List<UrlTask> intervalList;
             lock (this._lockObj)
             {
                 list = this._dictFix.Values.ToList();
-                list2 = this._dictInterval.Values.ToList();
+                intervalList = this._dictInterval.Values.ToList();
             }
-            list.AddRange(list2);
+            list.AddRange(intervalList);
             return list;
         }
         public event EventHandler<UrlTaskEventArgs> Progress;
@@ -154,17 +154,17 @@ namespace UrlSubmit
                     UrlTask task = list[i];
                     if (task.FixTime != null)
                     {                        
-                        DateTime value = task.FixTime.Value;
+                        DateTime fixTime = task.FixTime.Value;
                         DateTime now = DateTime.Now;
-                        value = new DateTime(now.Year, now.Month, now.Day, value.Hour, value.Minute, now.Second);     
-                        if ((value <= now) && (task.LastRunTime.Date != now.Date))
+                        fixTime = new DateTime(now.Year, now.Month, now.Day, fixTime.Hour, fixTime.Minute, now.Second);     
+                        if ((fixTime <= now) && (task.LastRunTime.Date != now.Date))
                         {
                             string error;
-                            bool flag = this.GetUrl(task.Url, out error);
+                            bool success = this.GetUrl(task.Url, out error);
                             task.RunTimes++;
-                            task.SuccessTimes += (flag ? 1 : 0);
+                            task.SuccessTimes += (success ? 1 : 0);
                             task.LastRunTime = DateTime.Now;
-                            task.LastResult = flag;
+                            task.LastResult = success;
                             task.LastErrorInfo = error;                            
                             this.Progress?.Invoke(this, new UrlTaskEventArgs(task));
                         }
@@ -188,17 +188,17 @@ namespace UrlSubmit
                     UrlTask task = list[i];
                     if (task.FixTime != null)
                     {
-                        DateTime value = task.FixTime.Value;
+                        DateTime fixTime = task.FixTime.Value;
                         DateTime now = DateTime.Now;
-                        value = new DateTime(now.Year, now.Month, now.Day, value.Hour, value.Minute, now.Second);
-                        if ((value >= now) && (task.LastRunTime.Day != now.Day))
+                        fixTime = new DateTime(now.Year, now.Month, now.Day, fixTime.Hour, fixTime.Minute, now.Second);
+                        if ((fixTime >= now) && (task.LastRunTime.Day != now.Day))
                         {
                             string error;
-                            bool flag = this.GetUrl(task.Url, out error);
+                            bool success = this.GetUrl(task.Url, out error);
                             task.RunTimes++;
-                            task.SuccessTimes += (flag ? 1 : 0);
+                            task.SuccessTimes += (success ? 1 : 0);
                             task.LastRunTime = DateTime.Now;
-                            task.LastResult = flag;
+                            task.LastResult = success;
                             task.LastErrorInfo = error;
                             this.Progress?.Invoke(this, new UrlTaskEventArgs(task));
                         }
@@ -226,11 +226,11 @@ namespace UrlSubmit
                         if ((DateTime.Now - task.LastRunTime).TotalMinutes >= task.Interval)
                         {
                             string error;
-                            bool flag = this.GetUrl(task.Url, out error);
+                            bool success = this.GetUrl(task.Url, out error);
                             task.RunTimes++;
-                            task.SuccessTimes += (flag ? 1 : 0);
+                            task.SuccessTimes += (success ? 1 : 0);
                             task.LastRunTime = DateTime.Now;
-                            task.LastResult = flag;
+                            task.LastResult = success;
                             task.LastErrorInfo = error;
                             this.Progress?.Invoke(this, new UrlTaskEventArgs(task));
                         }
@@ -255,11 +255,11 @@ namespace UrlSubmit
                     if ((DateTime.Now - task.LastRunTime).TotalMinutes >= task.Interval)
                     {
                         string error;
-                        bool flag = this.GetUrl(task.Url, out error);
+                        bool success = this.GetUrl(task.Url, out error);
                         task.RunTimes++;
-                        task.SuccessTimes += (flag ? 1 : 0);
+                        task.SuccessTimes += (success ? 1 : 0);
                         task.LastRunTime = DateTime.Now;
-                        task.LastResult = flag;
+                        task.LastResult = success;
                         task.LastErrorInfo = error;
                         this.Progress?.Invoke(this, new UrlTaskEventArgs(task));
                     }
