@@ -246,8 +246,8 @@ namespace UrlSubmit
             this.Controls.Add(this.groupBox1);
             this.Name = "FormMain";
             this.Text = "URL定时执行程序 - By 示例站点 https://www.sample-site.example";
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.Form1_FormClosed);
-            this.Shown += new System.EventHandler(this.Form1_Shown);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FormMain_FormClosed);
+            this.Shown += new System.EventHandler(this.FormMain_Shown);
             this.groupBox2.ResumeLayout(false);
             this.groupBox2.PerformLayout();
             this.groupBox4.ResumeLayout(false);

@@ -21,7 +21,7 @@ namespace UrlSubmit
             {
                 var task = e.UrlTask;
                 var result="";
-                if (task.LastResult == true)
+                if (task.LastResult)
                     result = "成功";
                 else
                     result = "失败";
@@ -44,7 +44,7 @@ namespace UrlSubmit
         Runner _runner=null;
         Dictionary<string,DataGridViewRow> _dictRow=null;
 
-        private void Form1_Shown(object sender, EventArgs e)
+        private void FormMain_Shown(object sender, EventArgs e)
         {
             LoadDgvData();
             _runner.Start();
@@ -226,7 +226,7 @@ namespace UrlSubmit
             }
         }
 
-        private void Form1_FormClosed(object sender, FormClosedEventArgs e)
+        private void FormMain_FormClosed(object sender, FormClosedEventArgs e)
         {
             _runner.Save();
         }
