@@ -18,10 +18,10 @@ namespace UrlSubmit
 
         public static byte[] ReadBytes(string fileName)
         {
-            using (var sr = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read))
+            using (var fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read))
             {
-                byte[] buf = new byte[sr.Length];
-                sr.Read(buf, 0, buf.Length);
+                byte[] buf = new byte[fs.Length];
+                fs.Read(buf, 0, buf.Length);
                 return buf;
             }
         }
@@ -54,9 +54,9 @@ namespace UrlSubmit
         {
             count = count == 0 ? buf.Length - startIndex : count;
             Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(fileName)));
-            using (var sw = new FileStream(fileName,FileMode.Create,FileAccess.Write,FileShare.None))
+            using (var fs = new FileStream(fileName,FileMode.Create,FileAccess.Write,FileShare.None))
             {
-                sw.Write(buf, startIndex, count);
+                fs.Write(buf, startIndex, count);
             }
         }
 
