@@ -11,9 +11,8 @@ namespace UrlSubmit
 
         public static string ToJson<T>(T data, bool formatting=false)
         {
-            var formatStyle = formatting == true ? Formatting.Indented : Formatting.None;
-            var str = JsonConvert.SerializeObject(data, formatStyle);
-            return str;
+            var formatStyle = formatting ? Formatting.Indented : Formatting.None;
+            return JsonConvert.SerializeObject(data, formatStyle);
         }
     }
 }
